@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using VacuumShaders.CurvedWorld;
 using UnityEngine.UI;
+using UnityStandardAssets.Utility;
 /// <summary>
 /// Drives the player ball: boost, smashing hurdles, game over on an unboosted hit, and a gem for
 /// every ten scoring zones passed.
@@ -197,7 +198,7 @@ public Rigidbody rb;
                
                    transform.Rotate(Vector3.right);
                 }
-                cam.GetComponent<CamFollow>().enabled = true;
+                cam.GetComponent<SmoothFollow>().enabled = true;
                 // The score is saved before the speed is zeroed.
                 gameManager.SavedScore(); gameManager.speed = 0;
             UI.isSpeedIncreased = false;

@@ -1,10 +1,11 @@
 using UnityEngine;
 
 /// <summary>
-/// Asset holding one football's save id, price and purchased flag.
+/// Asset holding one football's save id, price, texture and purchased flag.
 /// </summary>
 public class GameData : ScriptableObject {
-    public int footballsaveID;
-    public int FootballPrice;
-    public bool isFootballPurchased;
+    public int id;
+    public int price;
+    public Texture myTexture;
+    public bool isFootballPurchase;
 }

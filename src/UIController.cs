@@ -3,8 +3,6 @@ using System.Collections;
 using VacuumShaders.CurvedWorld;
 using UnityEngine.UI;
 using System;
-using UnityEngine.Analytics;
-using UnityEngine.Advertisements;
 
 public class UIController : MonoBehaviour
 {
