@@ -67,7 +67,7 @@ public class JobTests : GameTest
         }
         Assert.False(first);
         Assert.Equal(5, Chunks.Length);
-        Assert.Equal(last.transform.position.x - 50f, GameManager.lastChunk.transform.position.x, 0.8f);
+        Assert.Equal(last.transform.position.x - 50f, GameManager.lastChunk.transform.position.x, 0.001f);
         Assert.Single(GameManager.lastChunk.GetComponent<RuntimeObjects>().Objects, prop => prop.activeSelf);
     }
 

@@ -86,7 +86,7 @@ public class RuleTests : GameTest
     }
 
     [Fact]
-    public void ChunkPrefabsCycleOneToTenThenWrapToZero()
+    public void ChunkPrefabsCycleOneToTenThenWrapToZeroEachShowingOneProp()
     {
         Start();
         Run("tap UIController.nextFromMainMenu");
@@ -98,6 +98,7 @@ public class RuleTests : GameTest
             if (GameManager.lastChunk != last)
             {
                 names.Add(GameManager.lastChunk.name);
+                Assert.Single(GameManager.lastChunk.GetComponent<RuntimeObjects>().Objects, prop => prop.activeSelf);
             }
         }
 

@@ -116,8 +116,6 @@ namespace UnityEngine
             Array.Copy(found, typed, found.Length);
             return (Object[])typed;
         }
-
-        public override string ToString() => name;
     }
 
     public sealed class GameObject : Object
@@ -223,11 +221,7 @@ namespace UnityEngine
             set => localRotation = parent == null ? value : Quaternion.Inverse(parent.rotation) * value;
         }
 
-        public Vector3 eulerAngles
-        {
-            get => rotation.eulerAngles;
-            set => rotation = Quaternion.Euler(value);
-        }
+        public Vector3 eulerAngles => rotation.eulerAngles;
 
         /// <summary>Turns by the Euler angles given, about the object's own axes.</summary>
         public void Rotate(Vector3 eulers) => localRotation = localRotation * Quaternion.Euler(eulers);

@@ -11,7 +11,14 @@ namespace VacuumShaders.CurvedWorld
         void Update()
         {
             transform.position += GameManager.moveVector * GameManager.get.speed * Time.deltaTime;
+        }
 
+        /// <summary>
+        /// Checked after every chunk has moved this frame, so the new chunk is laid exactly
+        /// chunkSize behind the last one.
+        /// </summary>
+        void LateUpdate()
+        {
             if (transform.position.x > GameManager.chunkSize)
             {
                 GameManager.get.DestroyChunk(this);
