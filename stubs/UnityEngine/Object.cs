@@ -29,7 +29,6 @@ namespace UnityEngine
                     Remap(component, map);
                 }
             }
-            clone.inScene = true;
             Engine.Enter(clone);
             return (T)(Object)clone;
         }
