@@ -12,7 +12,6 @@ namespace UnityEngine
     {
         public static float deltaTime { get; internal set; }
         public static float timeScale { get; set; } = 1f;
-        public static float time { get; internal set; }
     }
 
     public static class Debug
