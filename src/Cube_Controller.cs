@@ -234,6 +234,8 @@ public Rigidbody rb;
                 Trail.SetActive(false);
             }
             check = true;
+            // Each boost lifts the camera from its start height again and lowers it back after.
+            startpoint = YstartPos; endpoint = 2.08f;
             Flayer.SetActive(true);
             // Keeps the pre-boost speed so StopSpeed can restore it.
             Speed = gameManager.speed; gameManager.speed = 65f;
@@ -245,7 +247,7 @@ public Rigidbody rb;
             if (gameManager.ChallengeforStopSpeed == true)
             {
                
-                StartCoroutine(StopSpeed());
+                StartCoroutine("StopSpeed");
             }
 
         }

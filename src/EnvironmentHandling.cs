@@ -65,6 +65,9 @@ public class EnvironmentHandling : MonoBehaviour {
     {
          RenderSettings.fogColor = new Color(Mathf.MoveTowards(currentFogRValue,rValue, colorChangeSpeed), Mathf.MoveTowards(currentFogGValue, gValue, colorChangeSpeed), Mathf.MoveTowards(currentFogBValue, bValue, colorChangeSpeed));
         curvedWorld._V_CW_Fog_Color_GLOBAL = new Color(Mathf.MoveTowards(currentFogRValue,rValue, colorChangeSpeed), Mathf.MoveTowards(currentFogGValue, gValue, colorChangeSpeed), Mathf.MoveTowards(currentFogBValue, bValue, colorChangeSpeed));
+        currentFogRValue = RenderSettings.fogColor.r;
+        currentFogGValue = RenderSettings.fogColor.g;
+        currentFogBValue = RenderSettings.fogColor.b;
     }
     /// <summary>
     /// Serializable so the colour sets can be edited in the Inspector.

@@ -357,6 +357,8 @@ public class JobTests : GameTest
         Run("tap EnvironmentHandling.ChangeColor 1 0.5 0.2");
         Assert.Equal(new Color(0.005f, 0.005f, 0.005f), RenderSettings.fogColor);
         Assert.Equal(new Color(0.005f, 0.005f, 0.005f), curvedWorld._V_CW_Fog_Color_GLOBAL);
+        Run("tap EnvironmentHandling.ChangeColor 1 0.5 0.2");
+        Assert.Equal(new Color(0.01f, 0.01f, 0.01f), RenderSettings.fogColor);
     }
 
     [Fact]

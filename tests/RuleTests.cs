@@ -71,6 +71,18 @@ public class RuleTests : GameTest
     }
 
     [Fact]
+    public void LastChallengeNeedsBothItsScoreAndItsTime()
+    {
+        Start();
+        Run("tap GameManager.Challenge 10", "tap GameManager.OnChallengePlay", "wait 300.1");
+        Assert.False(Game.ChallengeCompletePanel.activeSelf);
+        Game.scoreValue = 100;
+        Run("wait 0.1");
+        Assert.True(Game.ChallengeCompletePanel.activeSelf);
+        Assert.Equal(50, PlayerPrefs.GetInt("GemsStore"));
+    }
+
+    [Fact]
     public void ChallengeWonDuringABoostEndsTheBoost()
     {
         Start();

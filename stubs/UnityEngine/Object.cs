@@ -256,6 +256,11 @@ namespace UnityEngine
 
         public void StopCoroutine(IEnumerator routine) => Engine.StopRoutine(routine);
 
+        public void StartCoroutine(string methodName) =>
+            Engine.StartRoutine(this, (IEnumerator)GetType().GetMethod(methodName).Invoke(this, null), methodName);
+
+        public void StopCoroutine(string methodName) => Engine.StopRoutine(this, methodName);
+
         public void Invoke(string methodName, float time) => Engine.AddCall(this, methodName, time, 0f);
 
         public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.AddCall(this, methodName, time, repeatRate);

@@ -393,6 +393,7 @@ namespace VacuumShaders.CurvedWorld
                     OnLevelComplete = true;
                     PlayerPrefs.SetInt("SaveChallengeID", 1);
                     StartCoroutine(cube.StopBoostSpeed());
+                    cube.StopCoroutine("StopSpeed");
                     // Disables the player's collider so nothing can end the run after the
                     // challenge has already been won.
                     cube.GetComponent<Collider>().enabled = false;
@@ -423,7 +424,7 @@ namespace VacuumShaders.CurvedWorld
                     OnLevelComplete = true;
                     isChallenge = false;
                     StartCoroutine(cube.StopBoostSpeed());
-                    StopCoroutine(cube.StopSpeed());
+                    cube.StopCoroutine("StopSpeed");
                     cube.GetComponent<Collider>().enabled = false;
                     StoreValue = PlayerPrefs.GetInt("GemsStore");
                     cube.x = StoreValue + 10;
@@ -450,7 +451,7 @@ namespace VacuumShaders.CurvedWorld
                     cube.x = StoreValue + 15;
                     PlayerPrefs.SetInt("GemsStore", cube.x);
                     StartCoroutine(cube.StopBoostSpeed());
-                    StopCoroutine(cube.StopSpeed());
+                    cube.StopCoroutine("StopSpeed");
                     cube.GetComponent<Collider>().enabled = false;
                     ChallengeScoreText.text = scoreValue.ToString();
                     score.enabled = false;
@@ -471,7 +472,7 @@ namespace VacuumShaders.CurvedWorld
                     isChallenge = false;
                     ChallengeforStopSpeed = false;
                     StartCoroutine(cube.StopBoostSpeed());
-                    StopCoroutine(cube.StopSpeed());
+                    cube.StopCoroutine("StopSpeed");
                     cube.GetComponent<Collider>().enabled = false;
 
                     StoreValue = PlayerPrefs.GetInt("GemsStore");
@@ -497,7 +498,7 @@ namespace VacuumShaders.CurvedWorld
                     OnLevelComplete = true;
                     ChallengeforStopSpeed = false;
                     StartCoroutine(cube.StopBoostSpeed());
-                    StopCoroutine(cube.StopSpeed());
+                    cube.StopCoroutine("StopSpeed");
                     cube.GetComponent<Collider>().enabled = false;
                     StoreValue = PlayerPrefs.GetInt("GemsStore");
                     cube.x = StoreValue + 14;
@@ -521,7 +522,7 @@ namespace VacuumShaders.CurvedWorld
                     OnLevelComplete = true;
                     ChallengeforStopSpeed = false;
                     StartCoroutine(cube.StopBoostSpeed());
-                    StopCoroutine(cube.StopSpeed());
+                    cube.StopCoroutine("StopSpeed");
                     cube.GetComponent<Collider>().enabled = false;
                     StoreValue = PlayerPrefs.GetInt("GemsStore");
                     cube.x = StoreValue + 30;
@@ -545,7 +546,7 @@ namespace VacuumShaders.CurvedWorld
                     justGameData.Status(IdForChallenge - 1);
                     ChallengeforStopSpeed = false;
                     StartCoroutine(cube.StopBoostSpeed());
-                    StopCoroutine(cube.StopSpeed());
+                    cube.StopCoroutine("StopSpeed");
                     cube.GetComponent<Collider>().enabled = false;
                     StoreValue = PlayerPrefs.GetInt("GemsStore");
                     cube.x = StoreValue + 40;
@@ -569,7 +570,7 @@ namespace VacuumShaders.CurvedWorld
                     justGameData.Status(IdForChallenge - 1);
                     ChallengeforStopSpeed = false;
                     StartCoroutine(cube.StopBoostSpeed());
-                    StopCoroutine(cube.StopSpeed());
+                    cube.StopCoroutine("StopSpeed");
                     cube.GetComponent<Collider>().enabled = false;
                     StoreValue = PlayerPrefs.GetInt("GemsStore");
                     cube.x = StoreValue + 60;
@@ -594,7 +595,7 @@ namespace VacuumShaders.CurvedWorld
                     justGameData.Status(IdForChallenge - 1);
                     ChallengeforStopSpeed = false;
                     StartCoroutine(cube.StopBoostSpeed());
-                    StopCoroutine(cube.StopSpeed());
+                    cube.StopCoroutine("StopSpeed");
                     cube.GetComponent<Collider>().enabled = false;
 
                     StoreValue = PlayerPrefs.GetInt("GemsStore");
@@ -612,9 +613,9 @@ namespace VacuumShaders.CurvedWorld
 
             if (IdForChallenge == 10)
             {
-                // This completion check uses only timeChallenge >= 300; scoreValue is not tested
-                // here.
-                if (timeChallenge >= 300 && isChallenge == true)
+                // Completes once both goals of the text hold: 300 seconds survived and 100 points
+                // scored.
+                if (timeChallenge >= 300 && scoreValue >= 100 && isChallenge == true)
                 {
                     speed = 0;
                     isChallenge = false;
@@ -622,7 +623,7 @@ namespace VacuumShaders.CurvedWorld
                     justGameData.Status(IdForChallenge - 1);
                     ChallengeforStopSpeed = false;
                     StartCoroutine(cube.StopBoostSpeed());
-                    StopCoroutine(cube.StopSpeed());
+                    cube.StopCoroutine("StopSpeed");
                     cube.GetComponent<Collider>().enabled = false;
                     StoreValue = PlayerPrefs.GetInt("GemsStore");
                     cube.x = StoreValue + 50;
