@@ -172,7 +172,7 @@ public Rigidbody rb;
             Plus1Text.SetActive(true);
             // The pop-up is cloned at the spawn point. The original is also switched on and later
             // hidden by hideText.
-            GameObject b = Instantiate(Plus1Text, PlusInstantiatePoint.transform.position, Quaternion.identity) as GameObject;
+            GameObject b = Instantiate(Plus1Text, PlusInstantiatePoint.transform.position, Quaternion.identity);
             GameObject newObj = Instantiate(HitParticle, transform.position, Quaternion.identity);
             // Removing the hurdle keeps it from colliding again on later frames.
             Destroy(other.gameObject);

@@ -840,7 +840,7 @@ namespace VacuumShaders.CurvedWorld
                 else
                 {
                     Debug.Log("Entered");
-                    Vibration.Vibrate((long)30);
+                    Vibration.Vibrate(30);
                     NotEnoughDiamonds.SetActive(true);
                     NotEnoughDiamondText.text = "Collect more diamonds\n to unlock new teams.";
                 }
@@ -871,7 +871,7 @@ namespace VacuumShaders.CurvedWorld
                 }
                 else
                 {
-                    Vibration.Vibrate((long)30);
+                    Vibration.Vibrate(30);
                    NotEnoughDiamonds.SetActive(true);
                     NotEnoughDiamondText.text = "Collect more diamonds\n to unlock new teams.";
                 }
@@ -902,7 +902,7 @@ namespace VacuumShaders.CurvedWorld
                 }
                 else
                 {
-                    Vibration.Vibrate((long)30);
+                    Vibration.Vibrate(30);
                     NotEnoughDiamonds.SetActive(true);
                     NotEnoughDiamondText.text = "Collect more diamonds\n to unlock new teams.";
                 }
@@ -931,7 +931,7 @@ namespace VacuumShaders.CurvedWorld
                 }
                 else
                 {
-                    Vibration.Vibrate((long)30);
+                    Vibration.Vibrate(30);
                     NotEnoughDiamonds.SetActive(true);
                     NotEnoughDiamondText.text = "Collect more diamonds\n to unlock new teams.";
                 }
@@ -960,7 +960,7 @@ namespace VacuumShaders.CurvedWorld
                 }
                 else
                 {
-                    Vibration.Vibrate((long)30);
+                    Vibration.Vibrate(30);
                     NotEnoughDiamonds.SetActive(true);
                     NotEnoughDiamondText.text = "Collect more diamonds\n to unlock new teams.";
                 }
@@ -989,7 +989,7 @@ namespace VacuumShaders.CurvedWorld
                 }
                 else
                 {
-                    Vibration.Vibrate((long)30);
+                    Vibration.Vibrate(30);
                     NotEnoughDiamonds.SetActive(true);
                     NotEnoughDiamondText.text = "Collect more diamonds\n to unlock new teams.";
                 }
@@ -1018,7 +1018,7 @@ namespace VacuumShaders.CurvedWorld
                 }
                 else
                 {
-                    Vibration.Vibrate((long)30);
+                    Vibration.Vibrate(30);
                     NotEnoughDiamonds.SetActive(true);
                     NotEnoughDiamondText.text = "Collect more diamonds\n to unlock new teams.";
                 }
@@ -1048,7 +1048,7 @@ namespace VacuumShaders.CurvedWorld
                 }
                 else
                 {
-                    Vibration.Vibrate((long)30);
+                    Vibration.Vibrate(30);
                     NotEnoughDiamonds.SetActive(true);
                     NotEnoughDiamondText.text = "Collect more diamonds\n to unlock new teams.";
                 }
@@ -1077,7 +1077,7 @@ namespace VacuumShaders.CurvedWorld
                 }
                 else
                 {
-                    Vibration.Vibrate((long)30);
+                    Vibration.Vibrate(30);
                     NotEnoughDiamonds.SetActive(true);
                     NotEnoughDiamondText.text = "Collect more diamonds\n to unlock new teams.";
                 }
@@ -1106,7 +1106,7 @@ namespace VacuumShaders.CurvedWorld
                 }
                 else
                 {
-                    Vibration.Vibrate((long)30);
+                    Vibration.Vibrate(30);
                     NotEnoughDiamonds.SetActive(true);
                     NotEnoughDiamondText.text = "Collect more diamonds\n to unlock new teams.";
                 }
@@ -1135,7 +1135,7 @@ namespace VacuumShaders.CurvedWorld
                 }
                 else
                 {
-                    Vibration.Vibrate((long)30);
+                    Vibration.Vibrate(30);
                     NotEnoughDiamonds.SetActive(true);
                     NotEnoughDiamondText.text = "Collect more diamonds\n to unlock new teams.";
                 }
@@ -1164,7 +1164,7 @@ namespace VacuumShaders.CurvedWorld
                 }
                 else
                 {
-                    Vibration.Vibrate((long)30);
+                    Vibration.Vibrate(30);
                     NotEnoughDiamonds.SetActive(true);
                     NotEnoughDiamondText.text = "Collect more diamonds\n to unlock new teams.";
                 }
@@ -1193,7 +1193,7 @@ namespace VacuumShaders.CurvedWorld
                 }
                 else
                 {
-                    Vibration.Vibrate((long)30);
+                    Vibration.Vibrate(30);
                     NotEnoughDiamonds.SetActive(true);
                     NotEnoughDiamondText.text = "Collect more diamonds\n to unlock new teams.";
                 }
@@ -1222,7 +1222,7 @@ namespace VacuumShaders.CurvedWorld
                 }
                 else
                 {
-                    Vibration.Vibrate((long)30);
+                    Vibration.Vibrate(30);
                     NotEnoughDiamonds.SetActive(true);
                     NotEnoughDiamondText.text = "Collect more diamonds\n to unlock new teams.";
                 }
@@ -1251,7 +1251,7 @@ namespace VacuumShaders.CurvedWorld
                 }
                 else
                 {
-                    Vibration.Vibrate((long)30);
+                    Vibration.Vibrate(30);
                     NotEnoughDiamonds.SetActive(true);
                     NotEnoughDiamondText.text = "Collect more diamonds\n to unlock new teams.";
                 }
@@ -1281,7 +1281,7 @@ namespace VacuumShaders.CurvedWorld
                 }
                 else
                 {
-                    Vibration.Vibrate((long)30);
+                    Vibration.Vibrate(30);
                     NotEnoughDiamonds.SetActive(true);
                     NotEnoughDiamondText.text = "Collect more diamonds\n to unlock new teams.";
                 }
@@ -1334,7 +1334,7 @@ namespace VacuumShaders.CurvedWorld
                 }
                 else
                 {
-                    Vibration.Vibrate((long)30);
+                    Vibration.Vibrate(30);
                     NotEnoughDiamonds.SetActive(true);
                     NotEnoughDiamondText.text = "Collect more diamonds\n to unlock new roads.";
                 }
@@ -1367,7 +1367,7 @@ namespace VacuumShaders.CurvedWorld
                 }
                 else
                 {
-                    Vibration.Vibrate((long)30);
+                    Vibration.Vibrate(30);
                     NotEnoughDiamonds.SetActive(true);
                     NotEnoughDiamondText.text = "Collect more diamonds\n to unlock new roads.";
                 }
@@ -1399,7 +1399,7 @@ namespace VacuumShaders.CurvedWorld
                 }
                 else
                 {
-                    Vibration.Vibrate((long)30);
+                    Vibration.Vibrate(30);
                     NotEnoughDiamonds.SetActive(true);
                     NotEnoughDiamondText.text = "Collect more diamonds\n to unlock new roads.";
                 }
@@ -1433,7 +1433,7 @@ namespace VacuumShaders.CurvedWorld
                 }
                 else
                 {
-                    Vibration.Vibrate((long)30);
+                    Vibration.Vibrate(30);
                     NotEnoughDiamonds.SetActive(true);
                     NotEnoughDiamondText.text = "Collect more diamonds\n to unlock new roads.";
                 }
@@ -1466,7 +1466,7 @@ namespace VacuumShaders.CurvedWorld
                 }
                 else
                 {
-                    Vibration.Vibrate((long)30);
+                    Vibration.Vibrate(30);
                     NotEnoughDiamonds.SetActive(true);
                     NotEnoughDiamondText.text = "Collect more diamonds\n to unlock new roads.";
                 }
@@ -1498,7 +1498,7 @@ namespace VacuumShaders.CurvedWorld
                 }
                 else
                 {
-                    Vibration.Vibrate((long)30);
+                    Vibration.Vibrate(30);
                     NotEnoughDiamonds.SetActive(true);
                     NotEnoughDiamondText.text = "Collect more diamonds\n to unlock new roads.";
                 }
@@ -1531,7 +1531,7 @@ namespace VacuumShaders.CurvedWorld
                 }
                 else
                 {
-                    Vibration.Vibrate((long)30);
+                    Vibration.Vibrate(30);
                     NotEnoughDiamonds.SetActive(true);
                     NotEnoughDiamondText.text = "Collect more diamonds\n to unlock new roads.";
                 }
@@ -1562,7 +1562,7 @@ namespace VacuumShaders.CurvedWorld
                 }
                 else
                 {
-                    Vibration.Vibrate((long)30);
+                    Vibration.Vibrate(30);
                     NotEnoughDiamonds.SetActive(true);
                     NotEnoughDiamondText.text = "Collect more diamonds\n to unlock new roads.";
                 }
@@ -1596,7 +1596,7 @@ namespace VacuumShaders.CurvedWorld
                 }
                 else
                 {
-                    Vibration.Vibrate((long)30);
+                    Vibration.Vibrate(30);
                     NotEnoughDiamonds.SetActive(true);
                     NotEnoughDiamondText.text = "Collect more diamonds\n to unlock new roads.";
                 }
@@ -1647,7 +1647,7 @@ namespace VacuumShaders.CurvedWorld
                     }
                     else
                     {
-                        Vibration.Vibrate((long)30);
+                        Vibration.Vibrate(30);
                         NotEnoughDiamonds.SetActive(true);
                         NotEnoughDiamondText.text = "Collect more diamonds\n to unlock new balls";
 
