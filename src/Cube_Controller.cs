@@ -172,8 +172,8 @@ public Rigidbody rb;
             Plus1Text.SetActive(true);
             // The pop-up is cloned at the spawn point. The original is also switched on and later
             // hidden by hideText.
-            GameObject b = Instantiate(Plus1Text, PlusInstantiatePoint.transform.position, Quaternion.identity);
-            GameObject newObj = Instantiate(HitParticle, transform.position, Quaternion.identity);
+            Instantiate(Plus1Text, PlusInstantiatePoint.transform.position, Quaternion.identity);
+            Instantiate(HitParticle, transform.position, Quaternion.identity);
             // Removing the hurdle keeps it from colliding again on later frames.
             Destroy(other.gameObject);
             Vibration.Vibrate(vibrateSec);
@@ -188,7 +188,7 @@ public Rigidbody rb;
               
                 BounceCheck=true;
                 ScoreCollidersEnable = false;
-                 GameObject newObj = Instantiate(GameOverParticle, SmashPosition.transform.position, Quaternion.identity);
+                 Instantiate(GameOverParticle, SmashPosition.transform.position, Quaternion.identity);
                 
                  // BounceCheck was just set true, so the knock-back always applies here.
                  if(BounceCheck)

@@ -345,9 +345,7 @@ namespace VacuumShaders.CurvedWorld
             {
                 id = 0;
             }
-            GameObject go = Instantiate(chunks[id]);
-
-            return go;
+            return Instantiate(chunks[id]);
         }
 
         /// <summary>
