@@ -13,7 +13,7 @@ public class EnvironmentHandling : MonoBehaviour {
     float currentFogGValue ;
     float reqFogGValue;
     float currentFogBValue ;
-    float reqForBValue;
+    float reqFogBValue;
     public float colorChangeSpeed = 0.005f;
     float dlCurrentR;
     float dlCurrentG;
